@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+
+public class FaceBookB : MonoBehaviour
+{
+	private UISprite m_spr;
+	private float Temp;
+	
+	private void OnEnable ()
+	{
+		m_spr = GetComponent<UISprite> ();
+		StartCoroutine ("Test");
+	}
+	
+	private void OnDisable ()
+	{
+		m_spr.fillAmount = 0f;
+		Temp = 0;
+	}
+	
+	private void Update ()
+	{
+	}
+	
+	private void OnClick ()
+	{
+		Application.OpenURL ("https://www.facebook.com/examplestudio/");
+	}
+	
+	/// <summary>
+	/// Fill steps 0.5 then 1.0, 0.05 s apart. OnDisable resets it so the effect replays on the next
+	/// enable.
+	/// </summary>
+	private IEnumerator Test ()
+	{
+		while (Temp < 1.0) {
+			Temp += 0.5f;
+			yield return new WaitForSeconds (0.05f);
+			m_spr.fillAmount = Temp;
+		}
+	}
+}

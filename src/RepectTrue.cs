@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class RepectTrue : MonoBehaviour
+{
+	private UILabel m_Label;
+	private string temp = "Owned";
+	
+	
+	private void OnEnable ()
+	{
+		m_Label = GetComponent<UILabel> ();
+		// The label always reads "Owned" when enabled.
+		m_Label.text = temp;
+	}
+	
+	private void OnDisable ()
+	{
+		gameObject.active = false;
+	}
+	
+	private void Start ()
+	{
+	}
+	
+	private void Update ()
+	{
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class ShopCharacter : MonoBehaviour
+{
+	private float Temp;
+	
+	private void OnEnable ()
+	{
+		transform.position = Vector3.zero;
+	}
+	
+	private void Start ()
+	{
+	}
+	
+	private void Update ()
+	{
+		if (Input.GetMouseButtonDown (0)) {
+			Temp = Input.mousePosition.x;
+		}
+		
+		if (Input.GetMouseButtonUp (0)) {
+			var UPTemp = Input.mousePosition.x;
+			// A swipe longer than 100 pixels moves the row 300 units. Right swipes stop at
+			// character "0" and left swipes at "15".
+			if ((UPTemp - Temp) > 100) {
+				if (PlayerManager.Instance.ShopSettingCharacter != "0") {
+					gameObject.transform.localPosition += new Vector3 (300, 0, 0);
+				}
+			} else if ((UPTemp - Temp) < -100) {
+				if (PlayerManager.Instance.ShopSettingCharacter != "15") {
+					gameObject.transform.localPosition -= new Vector3 (300, 0, 0);
+				}
+			}
+		}
+	}
+}
