@@ -36,7 +36,7 @@ public class Logo : MonoBehaviour {
 			gameObject.active = false;
 
 
-			ScenesManager.Instance.PlaySceneChange();
+			SceneChange.Instance.PlayStart();
 		}
   }
 
@@ -46,6 +46,6 @@ public class Logo : MonoBehaviour {
         yield return new WaitForSeconds(0.1f);
         gameObject.active = false;
 
-        ScenesManager.Instance.PlaySceneChange();
+        SceneChange.Instance.PlayStart();
     }
 }

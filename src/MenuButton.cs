@@ -89,6 +89,18 @@ public class MenuButton : MonoBehaviour
 		ModeInfo [1].active = false;
 	}
 	
+	public void OnManuToolOpen ()
+	{
+		ManuInfo [0].active = false;
+		ManuInfo [1].active = true;
+	}
+	
+	public void OnManuToolClose ()
+	{
+		ManuInfo [0].active = true;
+		ManuInfo [1].active = false;
+	}
+	
 	/// <summary>
 	/// Waits 0.1 s, then shows the play UI, hides the main scene and flags a reset.
 	/// </summary>

@@ -40,10 +40,17 @@ public class PcikCharacter : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Shows the button that marks the character as picked.
+	/// Draws a character for 100 coins, then shows it: New when it was not owned yet, else Owned.
 	/// </summary>
 	private void PickUp ()
 	{
+		PlayerManager.Instance.CoinCount -= 100;
+		PlayerPrefs.SetInt ("Coin", PlayerManager.Instance.CoinCount);
+		PlayerManager.Instance.BuyC = Random.Range (0, 16);
+		PlayerManager.Instance.NewC = !PlayerManager.Instance.UseCharacter.Contains (PlayerManager.Instance.BuyC);
+		if (PlayerManager.Instance.NewC) {
+			PlayerManager.Instance.UseCharacter.Add (PlayerManager.Instance.BuyC);
+		}
 		Buttons [1].active = true;
 	}
 }

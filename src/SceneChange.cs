@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SceneChange : MonoBehaviour
 {
+	public static SceneChange Instance;
 	public GameObject[] ScenesList;
 	
 	public GameObject Rotation;
@@ -16,6 +17,7 @@ public class SceneChange : MonoBehaviour
 	
 	private void OnEnable ()
 	{
+		Instance = this;
 	}
 	
 	private void Start ()
