@@ -54,7 +54,7 @@ public static class GameScene
 		rise.GetComponent<RiseTrap> ().ChildWall = Riser ("ChildWall", rise, 0);
 		GameObject rise2 = Trap<Rise2Trap> ("Rise2Trap", 3);
 		Animate (rise2, "trap_rise2_anim_f_", 16);
-		rise2.GetComponent<Rise2Trap> ().childs = new [] { Riser ("RiseA", rise2, -1), Riser ("RiseB", rise2, 1) };
+		rise2.GetComponent<Rise2Trap> ().childs = new [] { Riser ("RiseA", rise2, -0.5f), Riser ("RiseB", rise2, 0.5f) };
 
 		Resources.Register ("03.Prefabs/Trap/Trap1_1/trab_J_2", arrow);
 		Resources.Register ("03.Prefabs/Coin/Coin", coin);
