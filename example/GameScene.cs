@@ -316,10 +316,11 @@ public static class GameScene
 		return go;
 	}
 
-	// A trap of `size` tiles: its script, a box trigger over it, a sprite and a sound source.
+	// A trap of `size` tiles: its script, a box trigger a little inside them (a turning trap stays off
+	// the next tile), a sprite and a sound source.
 	static GameObject Trap<T> (string name, int size) where T : Component, new()
 	{
-		GameObject go = Prefab (name, size, size, true);
+		GameObject go = Prefab (name, size - 0.2f, size - 0.2f, true);
 		Add<SpriteRenderer> (go).sprite = new Sprite (name);
 		Add<AudioSource> (go);
 		Add<T> (go);

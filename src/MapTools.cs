@@ -663,7 +663,7 @@ public class MapTools : MonoBehaviour
 			}
 			else if (pos.x >= (MaxSizeX / 2 - 1.5f))
 			{
-				SetResultX = (MaxSizeX / 2 - 0.5f);
+				SetResultX = (MaxSizeX - MaxSizeX / 2 - 1.5f);
 
 				if (pos.y > 0)
 				{
@@ -687,7 +687,7 @@ public class MapTools : MonoBehaviour
 		{
 			if (pos.y >= (MaxSizeY / 2 - 1.5f))
 			{
-				SetResultY = (MaxSizeY / 2 - 0.5f);
+				SetResultY = (MaxSizeY - MaxSizeY / 2 - 1.5f);
 
 				if (pos.x > 0)
 				{
