@@ -359,6 +359,7 @@ public class JobTests : GameTest
 		State.CoinCount = 250;
 		Run ("seconds 4.5", "click PickSceneButton", "frames 2");
 		Assert.Null (Find ("CoinCheck"));
+		Assert.NotNull (Find ("DrawReady"));
 		Run ("click DrawButton", "frames 2");
 		Assert.Equal (150, State.CoinCount);
 		Assert.Equal (150, PlayerPrefs.GetInt ("Coin"));
@@ -372,7 +373,9 @@ public class JobTests : GameTest
 		Assert.Null (Find ("New"));
 		Run ("click PickMain", "click PickSceneButton", "frames 2");
 		Assert.Null (Find ("DrawButton"));
-		Assert.NotNull (Find ("CoinCheck"));
+		Assert.Null (Find ("DrawReady"));
+		Run ("click CoinCheck");
+		Assert.NotNull (Find ("NeedCoins"));
 		PlayerPrefs.SetInt ("Toturial", 1);
 		Run ("click PickStart", "frames 3");
 		Assert.NotNull (Player);

@@ -204,6 +204,5 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime, timeScale = 1, time, unscaledDeltaTime = Host.FrameTime;
-		public static float fixedDeltaTime => Physics2D.Step;
 	}
 }

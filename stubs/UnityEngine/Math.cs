@@ -14,8 +14,6 @@ namespace UnityEngine
 		public static Vector2 zero => new Vector2 (0, 0);
 		public static Vector2 one => new Vector2 (1, 1);
 		public static Vector2 right => new Vector2 (1, 0);
-		public static Vector2 left => new Vector2 (-1, 0);
-		public static Vector2 up => new Vector2 (0, 1);
 		public static Vector2 down => new Vector2 (0, -1);
 
 		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
@@ -86,7 +84,6 @@ namespace UnityEngine
 
 		// Z, then X, then Y, as the engine applies Euler angles.
 		public static Quaternion Euler (Vector3 e) => AngleAxis (e.y, Vector3.up) * AngleAxis (e.x, Vector3.right) * AngleAxis (e.z, Vector3.forward);
-		public static Quaternion Euler (float x, float y, float z) => Euler (new Vector3 (x, y, z));
 		public static Quaternion Inverse (Quaternion q) => new Quaternion (-q.x, -q.y, -q.z, q.w);
 
 		public static Quaternion operator * (Quaternion a, Quaternion b) => new Quaternion (
