@@ -57,14 +57,12 @@ namespace UnityEngine
 					k.destroyed = true;
 			}
 		}
-
-		public override string ToString () => name;
 	}
 
 	public sealed class GameObject : Object
 	{
 		internal List<Component> components = new List<Component> ();
-		internal bool activeSelf = true, live, prefab, destroying;
+		internal bool activeSelf = true, live, destroying;
 		public string tag = "Untagged";
 		public readonly Transform transform;
 
@@ -79,8 +77,6 @@ namespace UnityEngine
 			if (root)
 				Host.AddRoot (this);
 		}
-
-		public GameObject gameObject => this;
 
 		// The engine's old flag: reading gives the object's own switch, writing switches it.
 		public bool active { get => activeSelf; set => SetActive (value); }
@@ -151,7 +147,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
