@@ -11,7 +11,7 @@ public static class GameScene
 
 		// Prefabs, the originals that the scripts copy.
 		GameObject wall = Prefab ("Wall", 1, 1, false);
-		Add<SpriteRenderer> (wall);
+		Add<SpriteRenderer> (wall).sprite = new Sprite ("wall");
 		GameObject border = Prefab ("Border", 1, 1, false);
 		GameObject arrow = Prefab ("trab_J_2", 0.4f, 0.4f, true);
 		Add<Arrows> (arrow);
