@@ -10,8 +10,12 @@ public class CamManager : MonoBehaviour
 	
 	private void LateUpdate ()
 	{
+		if (!Follow) {
+			return;
+		}
+		
 		GameObject player = GameObject.Find ("Player");
-		if (!Follow || !player) {
+		if (!player) {
 			return;
 		}
 		

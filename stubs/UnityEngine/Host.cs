@@ -128,10 +128,15 @@ namespace UnityEngine
 			try {
 				m.Invoke (c, m.GetParameters ().Length == 1 ? new [] { arg } : null);
 			} catch (TargetInvocationException e) {
-				Errors++;
-				Log (e.InnerException.GetType ().Name + ": " + e.InnerException.Message + " (" + c.GetType ().Name + "." + name + ")");
+				Report (e.InnerException, c.GetType ().Name + "." + name);
 			}
 			return true;
+		}
+
+		static void Report (Exception e, string where)
+		{
+			Errors++;
+			Log (e.GetType ().Name + ": " + e.Message + " (" + where + ")");
 		}
 
 		static void Each (string name)
@@ -158,8 +163,7 @@ namespace UnityEngine
 				}
 			} catch (Exception e) {
 				co.done = true;
-				Errors++;
-				Log (e.GetType ().Name + ": " + e.Message + " (coroutine of " + co.owner.GetType ().Name + ")");
+				Report (e, "coroutine of " + co.owner.GetType ().Name);
 				return;
 			}
 			co.resumeAt = co.routine.Current is WaitForSeconds w ? Time.time + w.seconds : -1;
