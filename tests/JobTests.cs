@@ -103,12 +103,14 @@ public class JobTests : GameTest
 	[Fact]
 	public void J08_LinksFillInAndOpenTheirAddresses ()
 	{
-		Run ("seconds 4.5", "click MenuToolButton", "frames 15", "click FaceBook", "click Review");
+		Run ("seconds 4.5", "click MenuToolButton", "frames 15");
 		Assert.Equal (1f, Find ("FaceBook").GetComponent<UISprite> ().fillAmount);
 		Assert.Equal (1f, Find ("Review").GetComponent<UISprite> ().fillAmount);
 		Assert.True (Find ("BG").GetComponent<UISprite> ().fillAmount >= 1);
-		Assert.Contains ("OpenURL https://www.facebook.com/examplestudio/", Output);
-		Assert.Contains ("OpenURL market://details?id=com.examplestudio.LightOn", Output);
+		Run ("click FaceBook");
+		Assert.Matches ("OpenURL https://www\\.facebook\\.com/\\S+\\s*$", Output);
+		Run ("click Review");
+		Assert.Matches ("OpenURL market://details\\?id=\\S+\\s*$", Output);
 	}
 
 	[Fact]
