@@ -40,7 +40,8 @@ public class PcikCharacter : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Draws a character for 100 coins, then shows it: New when it was not owned yet, else Owned.
+	/// Draws a character for 100 coins, then shows it in the draw button's place (one draw a visit):
+	/// New when it was not owned yet, else Owned.
 	/// </summary>
 	private void PickUp ()
 	{
@@ -51,6 +52,7 @@ public class PcikCharacter : MonoBehaviour
 		if (PlayerManager.Instance.NewC) {
 			PlayerManager.Instance.UseCharacter.Add (PlayerManager.Instance.BuyC);
 		}
+		Buttons [0].active = false;
 		Buttons [1].active = true;
 	}
 }

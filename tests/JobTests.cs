@@ -368,6 +368,9 @@ public class JobTests : GameTest
 		Assert.Equal ("character_" + State.BuyC, Find ("DrawResult").GetComponent<UISprite> ().spriteName);
 		Assert.Equal (State.BuyC != 0, Find ("New") != null);
 		Assert.Contains (State.BuyC, State.UseCharacter);
+		Assert.Null (Find ("DrawButton"));
+		Run ("click DrawButton", "frames 2");
+		Assert.Equal (150, State.CoinCount);
 		Run ("click PickMain", "click PickSceneButton", "frames 2");
 		State.UseCharacter.AddRange (Enumerable.Range (0, 16));
 		Run ("click DrawButton", "frames 2");
