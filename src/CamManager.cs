@@ -26,11 +26,13 @@ public class CamManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Sent by Player.OnEnable.
+	/// Sent by Player.OnEnable: a new life follows the player in the full light, even after a death
+	/// inside LightSmallTrap's 3 s.
 	/// </summary>
 	private void ReStart ()
 	{
 		Follow = true;
+		transform.Find ("mask").localScale = new Vector3 (1, 1, 1);
 	}
 	
 	/// <summary>

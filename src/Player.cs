@@ -212,8 +212,8 @@ public class Player : MonoBehaviour
 
     void SlowTrap()
     {
-        // Speed rises by 1 every 0.5 s until it reaches 10, which takes 9 steps or 4.5 s. It stops
-        // at 10, not at the 13 set in OnEnable.
+        // Speed rises by 1 every 0.5 s until it is back at the 13 set in OnEnable, which takes 12
+        // steps or 6 s.
         Speed = 1;
         StartCoroutine("Slow");
     }
@@ -236,7 +236,7 @@ public class Player : MonoBehaviour
 
     IEnumerator Slow()
     {
-        while (Speed < 10)
+        while (Speed < 13)
         {
             yield return new WaitForSeconds(0.5f);
             Speed++;

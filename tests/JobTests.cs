@@ -251,11 +251,24 @@ public class JobTests : GameTest
 		Run ("seconds 3");
 		Assert.Equal (1f, Find ("mask").transform.localScale.x);
 
+		float before = Player.transform.position.x;
+		Run ("tilt 1 0", "seconds 0.3");
+		before = Player.transform.position.x - before;
 		Spawn (Maps.Trap1_1ObjList [3], Player.transform.position.x, 0);
-		Run ("frames 3", "tilt 1 0", "seconds 0.5");
+		Run ("frames 3", "seconds 0.5");
 		float slow = Player.transform.position.x;
 		Run ("seconds 0.5");
 		Assert.InRange (Player.transform.position.x - slow, 0.5f, 1.6f);
+		Run ("tilt 0 0", "seconds 5.2", "tilt 1 0");
+		float after = Player.transform.position.x;
+		Run ("seconds 0.3");
+		Assert.Equal (before, Player.transform.position.x - after, 3);
+
+		Spawn (Maps.Trap1_1ObjList [4], Player.transform.position.x, 0);
+		Run ("tilt 0 0", "frames 3");
+		Player.SendMessage ("PlayerDie");
+		Run ("seconds 1.1", "click Retry", "seconds 0.2");
+		Assert.Equal (1f, Find ("mask").transform.localScale.x);
 	}
 
 	[Fact]
