@@ -83,9 +83,7 @@ public class JobTests : GameTest
 		Assert.NotNull (Find ("SoundOff"));
 		Assert.NotNull (Find ("VibrationOff"));
 		Run ("click MenuToolOut", "click ShopButton", "click ShopHome", "click FreeCoin", "frames 2");
-		Assert.Contains ("Play coin on CoinParticle at volume 1", Output);
-		Run ("frames 2");
-		Assert.Equal (0f, Find ("CoinParticle").GetComponent<AudioSource> ().volume);
+		Assert.Contains ("Play coin on CoinParticle at volume 0", Output);
 		StartLevel ();
 		Player.SendMessage ("PlayerDie");
 		Assert.DoesNotContain ("Vibrate", Output);
@@ -290,6 +288,19 @@ public class JobTests : GameTest
 		Assert.Equal (1f, stone.volume);
 		Run ("click PauseButton", "frames 2");
 		Assert.Equal (0f, stone.volume);
+		Run ("click PauseButton");
+
+		GameObject lazer = Spawn (Maps.Trap3_3ObjList [1], 0, 2.5f);
+		AudioSource beam = lazer.GetComponent<LazerTrap> ().LazerPoint.GetComponent<AudioSource> ();
+		Run ("seconds 2.5");
+		Assert.Equal (1f, beam.volume);
+		Run ("seconds 1");
+		lazer.transform.position = new Vector3 (0, 9, 0);
+		int mark = Output.Length;
+		Run ("seconds 2.5");
+		Assert.True (beam.gameObject.activeInHierarchy);
+		Assert.Equal (0f, beam.volume);
+		Assert.DoesNotContain ("on LazerPoint at volume 1", Output.Substring (mark));
 	}
 
 	[Fact]

@@ -32,6 +32,7 @@ namespace UnityEngine
 			destroyQueue.Clear ();
 			Physics2D.contacts.Clear ();
 			Physics2D.triggers.Clear ();
+			AudioSource.started.Clear ();
 			Time.time = Time.deltaTime = fixedTime = 0;
 			Time.timeScale = 1;
 			Input.acceleration = Input.mousePosition = Vector3.zero;
@@ -194,6 +195,7 @@ namespace UnityEngine
 					destroyQueue.Remove (d);
 					Object.DestroyImmediate (d.obj);
 				}
+			AudioSource.EndFrame ();
 			Input.EndFrame ();
 		}
 

@@ -48,13 +48,23 @@ namespace UnityEngine
 		public float volume = 1;
 		[NonSerialized] List<float> left = new List<float> ();
 		[NonSerialized] bool paused;
+		internal static List<(AudioSource source, AudioClip clip, float scale)> started = new List<(AudioSource, AudioClip, float)> ();
 
 		public bool isPlaying => !paused && left.Count > 0;
 
 		public void PlayOneShot (AudioClip clip, float volumeScale = 1)
 		{
-			Host.Log (string.Format (CultureInfo.InvariantCulture, "Play {0} on {1} at volume {2:0.##}", clip.name, name, volume * volumeScale));
+			started.Add ((this, clip, volumeScale));
 			left.Add (clip.length);
+		}
+
+		// Prints the frame's plays at its end: a one-shot follows its source's volume, so each is
+		// heard at the volume then in force.
+		internal static void EndFrame ()
+		{
+			foreach (var (source, clip, scale) in started)
+				Host.Log (string.Format (CultureInfo.InvariantCulture, "Play {0} on {1} at volume {2:0.##}", clip.name, source.name, source.volume * scale));
+			started.Clear ();
 		}
 
 		public void Pause () => paused = true;

@@ -119,13 +119,15 @@ namespace UnityEngine
 			triggers = overlapping;
 		}
 
-		// Delivers to every script on the receiver while both sides are still there.
+		// Delivers to every script on the receiver while both sides are still there. An exit also
+		// reaches a side that was switched off or stopped being live (Unity's callbacksOnDisable).
 		static void Send (BoxCollider2D to, BoxCollider2D other, string message, object arg)
 		{
-			if (!Live (to) || !Live (other))
+			bool exit = message == "OnTriggerExit2D";
+			if (exit ? !to : !Live (to) || !Live (other))
 				return;
 			foreach (Component c in to.gameObject.components.ToArray ())
-				if (c is MonoBehaviour && to.gameObject.live)
+				if (c is MonoBehaviour && (exit || to.gameObject.live))
 					Host.Call (c, message, arg, true);
 		}
 	}
