@@ -300,7 +300,7 @@ public class JobTests : GameTest
 		Run ("seconds 2.5");
 		Assert.True (beam.gameObject.activeInHierarchy);
 		Assert.Equal (0f, beam.volume);
-		Assert.DoesNotContain ("on LazerPoint at volume 1", Output.Substring (mark));
+		Assert.Contains ("Play lazer on LazerPoint at volume 0", Output.Substring (mark));
 	}
 
 	[Fact]
