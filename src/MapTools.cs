@@ -682,6 +682,8 @@ public class MapTools : MonoBehaviour
 						SetResultY = y_Result; 
 				}
 			}
+			// Near a corner the row is pinned as at the top and bottom edges, so the block stays on the board.
+			SetResultY = Mathf.Clamp (SetResultY, -(MaxSizeY / 2 - 0.5f), MaxSizeY - MaxSizeY / 2 - 1.5f);
 		}
 		else if (pos.y >= (MaxSizeY / 2 - 1.5f) || pos.y <= -(MaxSizeY / 2 - 1.5f))
 		{
@@ -841,13 +843,13 @@ public class MapTools : MonoBehaviour
 		}
 		while (test.info != "None");
 
-		int EndFlag = MaxMapsizeX * MaxMapsizeY - 1;
-		int EndFlagNoTile = MaxMapsizeX * (MaxMapsizeY - 1);
-		if (RndNum == 0 || RndNum == MaxMapsizeX - 1 || RndNum == EndFlagNoTile || RndNum == EndFlag)
+		int EndFlag = MaxSizeX * MaxSizeY - 1;
+		int EndFlagNoTile = MaxSizeY * MaxMapsizeX;
+		if (RndNum == 0 || RndNum == MaxMapsizeY || RndNum == EndFlagNoTile || RndNum == EndFlag)
 		{
 			if (RndNum == 0)
 			{
-				if (Tiles [RndNum + 1].info == "None" || Tiles [RndNum + MaxMapsizeY].info == "None")
+				if (Tiles [RndNum + 1].info == "None" || Tiles [RndNum + MaxSizeY].info == "None")
 				{
 					// Frees the old coin tile before the new tile is tagged "Coin".
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
@@ -860,9 +862,9 @@ public class MapTools : MonoBehaviour
 				else
 					ChangeCoin ();
 			}
-			else if (RndNum == MaxMapsizeX - 1)
+			else if (RndNum == MaxMapsizeY)
 			{
-				if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + MaxMapsizeY].info == "None")
+				if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + MaxSizeY].info == "None")
 				{
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 					SetCoinNum = RndNum;
@@ -876,7 +878,7 @@ public class MapTools : MonoBehaviour
 			}
 			else if (RndNum == EndFlagNoTile)
 			{
-				if (Tiles [RndNum + 1].info == "None" || Tiles [RndNum - MaxMapsizeY].info == "None")
+				if (Tiles [RndNum + 1].info == "None" || Tiles [RndNum - MaxSizeY].info == "None")
 				{
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 					SetCoinNum = RndNum;
@@ -890,7 +892,7 @@ public class MapTools : MonoBehaviour
 			}
 			else if (RndNum == EndFlag)
 			{
-				if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum - MaxMapsizeY].info == "None")
+				if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum - MaxSizeY].info == "None")
 				{
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 					SetCoinNum = RndNum;
@@ -903,9 +905,9 @@ public class MapTools : MonoBehaviour
 					ChangeCoin ();
 			}
 		}
-		else if (RndNum > 1 && RndNum < MaxMapsizeX - 1)
+		else if (RndNum > 0 && RndNum < MaxMapsizeY)
 		{
-			if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + 1].info == "None" || Tiles [RndNum + MaxMapsizeY].info == "None")
+			if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + 1].info == "None" || Tiles [RndNum + MaxSizeY].info == "None")
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
@@ -919,7 +921,7 @@ public class MapTools : MonoBehaviour
 		}
 		else if (RndNum > EndFlagNoTile && RndNum < EndFlag)
 		{
-			if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + 1].info == "None" || Tiles [RndNum - MaxMapsizeY].info == "None")
+			if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + 1].info == "None" || Tiles [RndNum - MaxSizeY].info == "None")
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
@@ -931,9 +933,9 @@ public class MapTools : MonoBehaviour
 			else
 				ChangeCoin ();
 		}
-		else if (RndNum % MaxMapsizeX == 0)
+		else if (RndNum % MaxSizeY == 0)
 		{
-			if (Tiles [RndNum + 1].info == "None" || Tiles [RndNum + MaxMapsizeY].info == "None" || Tiles [RndNum - MaxMapsizeY].info == "None")
+			if (Tiles [RndNum + 1].info == "None" || Tiles [RndNum + MaxSizeY].info == "None" || Tiles [RndNum - MaxSizeY].info == "None")
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
@@ -945,9 +947,9 @@ public class MapTools : MonoBehaviour
 			else
 				ChangeCoin ();
 		}
-		else if (RndNum % (MaxMapsizeX - 1) == 0)
+		else if (RndNum % MaxSizeY == MaxMapsizeY)
 		{
-			if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + MaxMapsizeY].info == "None" || Tiles [RndNum - MaxMapsizeY].info == "None")
+			if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + MaxSizeY].info == "None" || Tiles [RndNum - MaxSizeY].info == "None")
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
@@ -963,7 +965,7 @@ public class MapTools : MonoBehaviour
 		{
 
 			if (Tiles [RndNum - 1].info == "None" || Tiles [RndNum + 1].info == "None" ||
-				Tiles [RndNum + MaxMapsizeY].info == "None" || Tiles [RndNum - MaxMapsizeY].info == "None")
+				Tiles [RndNum + MaxSizeY].info == "None" || Tiles [RndNum - MaxSizeY].info == "None")
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;

@@ -51,10 +51,10 @@ public class RollingStone : MonoBehaviour
 
 			Debug.Log (pos);
 			Debug.Log (PosPlayer (Rotate));
-			// The stone is parented before localPosition is set, so pos is taken in this spawner's
-			// space.
+			// pos already holds this spawner's offset, so it is set as the world position: the
+			// stone is not moved by that offset a second time.
 			stone.transform.parent = transform;
-			stone.transform.localPosition = pos;
+			stone.transform.position = pos;
 			stone.transform.localScale = new Vector3 (1f, 1f, 1f);
 		
 			stone.SendMessage ("Fire", Rotate);

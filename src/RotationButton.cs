@@ -18,6 +18,7 @@ public class RotationButton : MonoBehaviour
 	private void OnDisable ()
 	{
 		bLife = false;
+		UIEventListener.Get (m_PressButton).onPress -= ButtonPress;
 	}
 	
 	private void Start ()

@@ -61,19 +61,36 @@ public class RuleTests : GameTest
 		Assert.Equal (2, State.Level);
 		Assert.Equal (0, Host.Errors);
 		Assert.Equal (13, Traps ().Count);
+		// Pressed into the bottom right corner, below the last row's centre.
+		ClearBoard ();
+		Run ("seconds 1", "tilt 1 0", "seconds 0.5", "tilt 0 -1", "seconds 1");
+		State.CoinGetCount = 4;
+		Run ("frames 2");
+		Assert.Equal (3, State.Level);
+		Assert.Equal (0, Host.Errors);
 	}
 
 	[Fact]
-	public void ChangeCoin_MovesTheCoinToAFreeTile ()
+	public void ChangeCoin_MovesTheCoinToAFreeTileBesideAnother ()
 	{
+		// On this board, by level 6, the traps and walls shut in some single tiles.
+		UnityEngine.Random.InitState (2);
 		StartLevel ();
+		for (int level = 1; level < 6; level++) {
+			State.CoinGetCount = 4;
+			Run ("frames 2");
+		}
 		Transform coin = Find ("Coin(Clone)").transform;
-		for (int i = 0; i < 30; i++) {
+		Vector2 min = State.MinMoveXY - Vector2.one;
+		for (int i = 0; i < 20; i++) {
 			Vector3 before = coin.position;
 			State.CoinChange = true;
 			Run ("frames 2");
 			Assert.NotEqual (before, coin.position);
-			Assert.Equal (1, string.Concat (Map ()).Count (c => c == '$'));
+			string[] map = Map ();
+			Assert.Equal (1, string.Concat (map).Count (c => c == '$'));
+			int x = (int)System.Math.Round (coin.position.x - min.x), y = map.Length - 1 - (int)System.Math.Round (coin.position.y - min.y);
+			Assert.Contains (new [] { map [y] [x - 1], map [y] [x + 1], map [y - 1] [x], map [y + 1] [x] }, ".@".Contains);
 		}
 	}
 
