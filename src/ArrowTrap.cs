@@ -57,7 +57,7 @@ public class ArrowTrap : MonoBehaviour {
         // One arrow fires 1.8 s into each cycle. once blocks repeats until CheckLife resets it.
         if (Timer > 1.8f && !once)
         {
-            GameObject Temp = Instantiate(Arrows, Vector3.zero, transform.rotation) as GameObject;
+            GameObject Temp = Instantiate(Arrows, Vector3.zero, transform.rotation);
             Vector3 pos = gameObject.transform.localPosition;
             // The arrow is parented to the trap and drawn at local z −1.
             Temp.transform.parent = gameObject.transform;

@@ -352,7 +352,7 @@ public class MapTools : MonoBehaviour
 			{
 				int k = ((int)v.position.x * MaxSizeY) + (int)v.position.y;
 				Vector3 SetPos = new Vector3(Tiles[k].position.x,Tiles[k].position.y,0);
-				Transform NewTile = (Transform)Instantiate(tilePrefab,SetPos,Quaternion.identity);
+				Transform NewTile = Instantiate(tilePrefab,SetPos,Quaternion.identity);
 				Tiles[k] = new TileInfo(Tiles[k].position,"Wall");
 				NewTile.parent = mapHolders;
 				if (PlayerManager.Instance.HardMode)
@@ -406,7 +406,7 @@ public class MapTools : MonoBehaviour
 		}
 
 		// The map is fully connected only if every tile except the walls was reached.
-		int targetAccessibleTileCount = (int)(MaxSizeX * MaxSizeY - currentObstacleCount);
+		int targetAccessibleTileCount = MaxSizeX * MaxSizeY - currentObstacleCount;
 		return targetAccessibleTileCount == accessibleTileCount;
 	}
 
@@ -542,7 +542,7 @@ public class MapTools : MonoBehaviour
 				// The upper bound is exclusive, so these picks come from index 2 onward.
 				// Trap1_1ObjList needs at least three entries whenever HidrancedTrap1 > 0.
 				int RndNum = Random.Range (2, Trap1_1ObjList.Count);
-				GameObject Obj = Instantiate (Trap1_1ObjList [RndNum], (Vector3)Tiles [RndNumTest [RndNumTest.Count - i - 1]].position, transform.rotation) as GameObject;
+				GameObject Obj = Instantiate (Trap1_1ObjList [RndNum], Tiles [RndNumTest [RndNumTest.Count - i - 1]].position, transform.rotation);
 				Obj.transform.localScale = new Vector3 (1, 1, 1);
 				Obj.transform.position = new Vector3 (Obj.transform.position.x, Obj.transform.position.y, -1);
 				Obj.transform.parent = mapHolder;
@@ -553,7 +553,7 @@ public class MapTools : MonoBehaviour
 		{
 			// Ordinary 1x1 traps only use prefabs 0 and 1.
 			int RndNum = Random.Range (0, 2);
-			GameObject Obj = Instantiate (Trap1_1ObjList [RndNum], (Vector3)Tiles [RndNumTest [RndNumTest.Count - i - 1]].position, transform.rotation) as GameObject;
+			GameObject Obj = Instantiate (Trap1_1ObjList [RndNum], Tiles [RndNumTest [RndNumTest.Count - i - 1]].position, transform.rotation);
 			Obj.transform.localScale = new Vector3 (1, 1, 1);
 			Obj.transform.position = new Vector3 (Obj.transform.position.x, Obj.transform.position.y, -1);
 			Obj.transform.parent = mapHolder;
@@ -572,7 +572,7 @@ public class MapTools : MonoBehaviour
 			// 30+1+15.
 			int CenterPos = (Pos + (Pos + Trap_SnC [Trap_SnC.Count - 2].size - 1 + MaxSizeY * (Trap_SnC [Trap_SnC.Count - 2].size - 1))) / 2;
 
-			GameObject Obj = Instantiate (Trap3_3ObjList [RndNum], (Vector3)Tiles [CenterPos].position, transform.rotation) as GameObject;
+			GameObject Obj = Instantiate (Trap3_3ObjList [RndNum], Tiles [CenterPos].position, transform.rotation);
 			Obj.transform.parent = mapHolder;
 		}
 
@@ -825,7 +825,7 @@ public class MapTools : MonoBehaviour
 		Transform mapHolder = new GameObject (NewHolderName).transform;
 		mapHolder.parent = transform;
 
-		Transform calledCoin = Instantiate (CoinObj.transform, (Vector3)Tiles [SetCoinNum].position, transform.rotation);
+		Transform calledCoin = Instantiate (CoinObj.transform, Tiles [SetCoinNum].position, transform.rotation);
 		Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
 		calledCoin.localScale = Vector3.one;
 		calledCoin.parent = mapHolder;
@@ -854,7 +854,7 @@ public class MapTools : MonoBehaviour
 					// Frees the old coin tile before the new tile is tagged "Coin".
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 					SetCoinNum = RndNum;
-					GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+					GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 					GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 					GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -868,7 +868,7 @@ public class MapTools : MonoBehaviour
 				{
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 					SetCoinNum = RndNum;
-					GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+					GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 					GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 					GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -882,7 +882,7 @@ public class MapTools : MonoBehaviour
 				{
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 					SetCoinNum = RndNum;
-					GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+					GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 					GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 					GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -896,7 +896,7 @@ public class MapTools : MonoBehaviour
 				{
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 					SetCoinNum = RndNum;
-					GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+					GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 					GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 					GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 					Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -911,7 +911,7 @@ public class MapTools : MonoBehaviour
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
-				GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+				GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -925,7 +925,7 @@ public class MapTools : MonoBehaviour
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
-				GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+				GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -939,7 +939,7 @@ public class MapTools : MonoBehaviour
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
-				GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+				GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -953,7 +953,7 @@ public class MapTools : MonoBehaviour
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
-				GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+				GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -969,7 +969,7 @@ public class MapTools : MonoBehaviour
 			{
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "None");
 				SetCoinNum = RndNum;
-				GameObject.Find ("Coin(Clone)").transform.position = (Vector3)Tiles [SetCoinNum].position;
+				GameObject.Find ("Coin(Clone)").transform.position = Tiles [SetCoinNum].position;
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().SendMessage ("CheckedCam");
 				GameObject.Find ("Coin(Clone)").GetComponent<RndChange> ().Timer = 0;
 				Tiles [SetCoinNum] = new TileInfo (Tiles [SetCoinNum].position, "Coin");
@@ -1012,8 +1012,8 @@ public class MapTools : MonoBehaviour
 
 		for (int i = 0; i < pos.Count; i++)
 		{
-			GameObject Obj = Instantiate(Walls_Suburb, (Vector3)pos[i],
-										 transform.rotation) as GameObject;
+			GameObject Obj = Instantiate(Walls_Suburb, pos[i],
+										 transform.rotation);
 			Obj.transform.parent = mapHolder;
 		}
 
@@ -1027,7 +1027,7 @@ public class MapTools : MonoBehaviour
 		mapHolder = new GameObject(NewHolderName).transform;
 		mapHolder.parent = transform;
 
-		GameObject Obj2 = Instantiate(RollingStones, this.transform.position, transform.rotation) as GameObject;
+		GameObject Obj2 = Instantiate(RollingStones, transform.position, transform.rotation);
 		Obj2.transform.localScale = new Vector3(1, 1, 1);
 		Obj2.transform.position = new Vector3(Obj2.transform.position.x, Obj2.transform.position.y, -1);
 		Obj2.transform.parent = mapHolder;

@@ -44,7 +44,7 @@ public class Player : MonoBehaviour
 
         // PickCharacter is stored as a string. Its parsed value indexes PlyerIcon and also selects
         // the particle group in ShapePlayer, so both must use the same 0–15 numbering.
-        GameObject Temp = Instantiate(PlyerIcon[int.Parse(PlayerManager.Instance.PickCharacter)], Vector3.zero, transform.rotation) as GameObject;
+        GameObject Temp = Instantiate(PlyerIcon[int.Parse(PlayerManager.Instance.PickCharacter)], Vector3.zero, transform.rotation);
         Vector3 pos = gameObject.transform.localPosition;
         Temp.transform.parent = gameObject.transform;
         Temp.transform.localPosition = new Vector3(0, 0, 0);
@@ -130,7 +130,7 @@ public class Player : MonoBehaviour
     void GetCoin()
     {
         SoundManager.Instance.GetCoin(m_Audio);
-        GameObject Temp = Instantiate(CoinEffect, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject Temp = Instantiate(CoinEffect, Vector3.zero, Quaternion.identity);
         Vector3 pos = gameObject.transform.localPosition;
         Temp.transform.localPosition = pos + new Vector3(0f,1.3f,0f);
         Temp.transform.localScale = new Vector3(1, 1, 1);
@@ -158,7 +158,7 @@ public class Player : MonoBehaviour
         // For example, a tilt of 0.5 at Speed 13 with a 0.02 s fixed step moves the player 0.13
         // units.
         PlayerPos = PlayerPos * Speed * Time.deltaTime;
-        m_Rigidbody.MovePosition((Vector2)(transform.position + PlayerPos));
+        m_Rigidbody.MovePosition(transform.position + PlayerPos);
     }
 
     void PlayerDie()
@@ -176,7 +176,7 @@ public class Player : MonoBehaviour
         // Deactivating runs OnDisable, which destroys the icon child. The particle spawns
         // unrotated because the rotation was reset above.
         gameObject.active = false;
-        GameObject Temp = Instantiate(Particle[PickShapeNum], Vector3.zero, transform.rotation) as GameObject;
+        GameObject Temp = Instantiate(Particle[PickShapeNum], Vector3.zero, transform.rotation);
         Vector3 pos = gameObject.transform.localPosition;
         Temp.transform.localPosition = pos;
         Temp.transform.localScale = new Vector3(1, 1, 1);

@@ -46,7 +46,7 @@ public class RollingStone : MonoBehaviour
 		if (Timer > MaxTime) {
 			Debug.Log (Rotate);
 
-			var stone = (GameObject)Instantiate (RollStone, Vector3.zero, transform.rotation);
+			var stone = Instantiate (RollStone, Vector3.zero, transform.rotation);
 			var pos = gameObject.transform.localPosition + PosPlayer (Rotate);
 
 			Debug.Log (pos);
