@@ -58,7 +58,6 @@ public class ArrowTrap : MonoBehaviour {
         if (Timer > 1.8f && !once)
         {
             GameObject Temp = Instantiate(Arrows, Vector3.zero, transform.rotation);
-            Vector3 pos = gameObject.transform.localPosition;
             // The arrow is parented to the trap and drawn at local z −1.
             Temp.transform.parent = gameObject.transform;
             Temp.transform.localPosition = new Vector3(0, 0, -1);

@@ -806,15 +806,13 @@ public class MapTools : MonoBehaviour
 	void ItemCreate ()
 	{
 		SetCoinNum = 0;
-		TileInfo test;
 		do
 		{
 			// Rerolls until it draws a "None" tile. It loops for as long as none exists in this
 			// range.
 			SetCoinNum = Random.Range (0, MaxMapsizeY - 1) + MaxSizeY * Random.Range (0, MaxMapsizeX);
-			test = Tiles [SetCoinNum];
 		}
-		while (test.info != "None");
+		while (Tiles [SetCoinNum].info != "None");
 
 		string NewHolderName = "Coin";
 
@@ -834,14 +832,12 @@ public class MapTools : MonoBehaviour
 	void ChangeCoin ()
 	{
 		int RndNum = 0;
-		TileInfo test;
 		do
 		{
 			RndNum = Random.Range (0, MaxMapsizeY - 1) + MaxSizeY * Random.Range (0, MaxMapsizeX);
 			Debug.Log(RndNum);
-			test = Tiles [RndNum];
 		}
-		while (test.info != "None");
+		while (Tiles [RndNum].info != "None");
 
 		int EndFlag = MaxSizeX * MaxSizeY - 1;
 		int EndFlagNoTile = MaxSizeY * MaxMapsizeX;

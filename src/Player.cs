@@ -45,7 +45,6 @@ public class Player : MonoBehaviour
         // PickCharacter is stored as a string. Its parsed value indexes PlyerIcon and also selects
         // the particle group in ShapePlayer, so both must use the same 0–15 numbering.
         GameObject Temp = Instantiate(PlyerIcon[int.Parse(PlayerManager.Instance.PickCharacter)], Vector3.zero, transform.rotation);
-        Vector3 pos = gameObject.transform.localPosition;
         Temp.transform.parent = gameObject.transform;
         Temp.transform.localPosition = new Vector3(0, 0, 0);
         Temp.transform.localScale = new Vector3(1, 1, 1);
@@ -131,8 +130,7 @@ public class Player : MonoBehaviour
     {
         SoundManager.Instance.GetCoin(m_Audio);
         GameObject Temp = Instantiate(CoinEffect, Vector3.zero, Quaternion.identity);
-        Vector3 pos = gameObject.transform.localPosition;
-        Temp.transform.localPosition = pos + new Vector3(0f,1.3f,0f);
+        Temp.transform.localPosition = transform.localPosition + new Vector3(0f,1.3f,0f);
         Temp.transform.localScale = new Vector3(1, 1, 1);
         Temp.transform.localRotation = Quaternion.identity;
 
@@ -177,8 +175,7 @@ public class Player : MonoBehaviour
         // unrotated because the rotation was reset above.
         gameObject.active = false;
         GameObject Temp = Instantiate(Particle[PickShapeNum], Vector3.zero, transform.rotation);
-        Vector3 pos = gameObject.transform.localPosition;
-        Temp.transform.localPosition = pos;
+        Temp.transform.localPosition = transform.localPosition;
         Temp.transform.localScale = new Vector3(1, 1, 1);
 
         PlayerManager.Instance.CoinGetCount = 0;
