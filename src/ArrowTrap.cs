@@ -57,12 +57,12 @@ public class ArrowTrap : MonoBehaviour {
         // One arrow fires 1.8 s into each cycle. once blocks repeats until CheckLife resets it.
         if (Timer > 1.8f && !once)
         {
-            GameObject Temp = Instantiate(Arrows, Vector3.zero, transform.rotation);
+            GameObject Arrow = Instantiate(Arrows, Vector3.zero, transform.rotation);
             // The arrow is parented to the trap and drawn at local z −1.
-            Temp.transform.parent = gameObject.transform;
-            Temp.transform.localPosition = new Vector3(0, 0, -1);
-            Temp.transform.localScale = new Vector3(1, 1, 1);
-            Temp.SendMessage("Fire", RotatePosRnd);
+            Arrow.transform.parent = gameObject.transform;
+            Arrow.transform.localPosition = new Vector3(0, 0, -1);
+            Arrow.transform.localScale = new Vector3(1, 1, 1);
+            Arrow.SendMessage("Fire", RotatePosRnd);
             once = true;
         }
     }

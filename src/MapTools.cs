@@ -990,7 +990,7 @@ public class MapTools : MonoBehaviour
 		mapHolder.parent = transform;
 
 		// Starts one tile left of and below the first tile.
-		Vector2 Test = PlayerManager.Instance.MinMoveXY - new Vector2(1f, 1f);
+		Vector2 Corner = PlayerManager.Instance.MinMoveXY - new Vector2(1f, 1f);
 
 		// pos is only cleared by GameOver.
 		for (int a = 0; a < MaxMapsizeY + 3; a++)
@@ -1001,7 +1001,7 @@ public class MapTools : MonoBehaviour
 				// 22×17 − 20×15 = 74 wall pieces.
 				if (a >= 1 && a <= MaxMapsizeY + 1 && i >= 1 && i <= MaxMapsizeX + 1)
 					continue;
-				pos.Add(Test+new Vector2(i, a));
+				pos.Add(Corner+new Vector2(i, a));
 			}
 		}
 

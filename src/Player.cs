@@ -44,11 +44,11 @@ public class Player : MonoBehaviour
 
         // PickCharacter is stored as a string. Its parsed value indexes PlyerIcon and also selects
         // the particle group in ShapePlayer, so both must use the same 0–15 numbering.
-        GameObject Temp = Instantiate(PlyerIcon[int.Parse(PlayerManager.Instance.PickCharacter)], Vector3.zero, transform.rotation);
-        Temp.transform.parent = gameObject.transform;
-        Temp.transform.localPosition = new Vector3(0, 0, 0);
-        Temp.transform.localScale = new Vector3(1, 1, 1);
-        Temp.transform.localRotation = Quaternion.identity;
+        GameObject Icon = Instantiate(PlyerIcon[int.Parse(PlayerManager.Instance.PickCharacter)], Vector3.zero, transform.rotation);
+        Icon.transform.parent = gameObject.transform;
+        Icon.transform.localPosition = new Vector3(0, 0, 0);
+        Icon.transform.localScale = new Vector3(1, 1, 1);
+        Icon.transform.localRotation = Quaternion.identity;
 
         //Shape Particle Picker
         ShapePlayer(int.Parse(PlayerManager.Instance.PickCharacter));
@@ -129,10 +129,10 @@ public class Player : MonoBehaviour
     void GetCoin()
     {
         SoundManager.Instance.GetCoin(m_Audio);
-        GameObject Temp = Instantiate(CoinEffect, Vector3.zero, Quaternion.identity);
-        Temp.transform.localPosition = transform.localPosition + new Vector3(0f,1.3f,0f);
-        Temp.transform.localScale = new Vector3(1, 1, 1);
-        Temp.transform.localRotation = Quaternion.identity;
+        GameObject Effect = Instantiate(CoinEffect, Vector3.zero, Quaternion.identity);
+        Effect.transform.localPosition = transform.localPosition + new Vector3(0f,1.3f,0f);
+        Effect.transform.localScale = new Vector3(1, 1, 1);
+        Effect.transform.localRotation = Quaternion.identity;
 
     }
 
@@ -174,9 +174,9 @@ public class Player : MonoBehaviour
         // Deactivating runs OnDisable, which destroys the icon child. The particle spawns
         // unrotated because the rotation was reset above.
         gameObject.active = false;
-        GameObject Temp = Instantiate(Particle[PickShapeNum], Vector3.zero, transform.rotation);
-        Temp.transform.localPosition = transform.localPosition;
-        Temp.transform.localScale = new Vector3(1, 1, 1);
+        GameObject ShapeParticle = Instantiate(Particle[PickShapeNum], Vector3.zero, transform.rotation);
+        ShapeParticle.transform.localPosition = transform.localPosition;
+        ShapeParticle.transform.localScale = new Vector3(1, 1, 1);
 
         PlayerManager.Instance.CoinGetCount = 0;
         

@@ -4,18 +4,18 @@ using System.Collections;
 public class ReviewB : MonoBehaviour
 {
 	private UISprite m_spr;
-	private float Temp;
+	private float Fill;
 	
 	private void OnEnable ()
 	{
 		m_spr = GetComponent<UISprite> ();
-		StartCoroutine ("Test");
+		StartCoroutine ("FillIn");
 	}
 	
 	private void OnDisable ()
 	{
 		m_spr.fillAmount = 0f;
-		Temp = 0;
+		Fill = 0;
 	}
 	
 	private void Update ()
@@ -31,12 +31,12 @@ public class ReviewB : MonoBehaviour
 	/// <summary>
 	/// Fill steps 0.5 then 1.0, 0.05 s apart. OnDisable resets it so the effect replays.
 	/// </summary>
-	private IEnumerator Test ()
+	private IEnumerator FillIn ()
 	{
-		while (Temp < 1.0) {
-			Temp += 0.5f;
+		while (Fill < 1.0) {
+			Fill += 0.5f;
 			yield return new WaitForSeconds (0.05f);
-			m_spr.fillAmount = Temp;
+			m_spr.fillAmount = Fill;
 		}
 	}
 }

@@ -7,17 +7,17 @@ using UnityEngine;
 public class RotationButton : MonoBehaviour
 {
 	public GameObject m_PressButton;
-	private bool bLife;
+	private bool bHeld;
 	
 	private void OnEnable ()
 	{
-		bLife = false;
+		bHeld = false;
 		UIEventListener.Get (m_PressButton).onPress += ButtonPress;
 	}
 	
 	private void OnDisable ()
 	{
-		bLife = false;
+		bHeld = false;
 		UIEventListener.Get (m_PressButton).onPress -= ButtonPress;
 	}
 	
@@ -28,7 +28,7 @@ public class RotationButton : MonoBehaviour
 	private void Update ()
 	{
 		// Sends a message once per frame while held, so the turn amount depends on frame count.
-		if (bLife) {
+		if (bHeld) {
 			if (gameObject.name == "Left_Rotate") {
 				GameObject.Find ("Player").SendMessage ("LeftRotationPlayer");
 			} else if (gameObject.name == "Right_Rotate") {
@@ -42,12 +42,12 @@ public class RotationButton : MonoBehaviour
 		// Only presses from the two named buttons start a hold. Any release stops it.
 		if (state) {
 			if (sender.name == "Left_Rotate") {
-				bLife = true;
+				bHeld = true;
 			} else if (sender.name == "Right_Rotate") {
-				bLife = true;
+				bHeld = true;
 			}
 		} else {
-			bLife = false;
+			bHeld = false;
 		}
 	}
 }

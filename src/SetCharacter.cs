@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SetCharacter : MonoBehaviour
 {
-	private string name = "0";
+	private string character = "0";
 	private int num;
 	public GameObject[] buttons;
 	public UILabel m_Label;
@@ -20,12 +20,12 @@ public class SetCharacter : MonoBehaviour
 		if (collision.tag == "Character") {
 			// The number follows the first 13 characters of the name. A suffix "4" gives num 4,
 			// shown as "No.5". int.Parse throws on a non-numeric suffix.
-			name = collision.name.Substring (13);
-			num = int.Parse (name);
+			character = collision.name.Substring (13);
+			num = int.Parse (character);
 			m_Label.text = "No." + (num + 1).ToString ();
 			
-			if (PlayerManager.Instance.ShopSettingCharacter != name) {
-				PlayerManager.Instance.ShopSettingCharacter = name;
+			if (PlayerManager.Instance.ShopSettingCharacter != character) {
+				PlayerManager.Instance.ShopSettingCharacter = character;
 			}
 			
 			// buttons[0] is shown only for characters already owned.
@@ -39,14 +39,14 @@ public class SetCharacter : MonoBehaviour
 	
 	public string SetName ()
 	{
-		return name;
+		return character;
 	}
 	
 	public void BuyCharacter ()
 	{
 		// Checks first so each character number is stored once.
-		if (!PlayerManager.Instance.UseCharacter.Contains (int.Parse (name))) {
-			PlayerManager.Instance.UseCharacter.Add (int.Parse (name));
+		if (!PlayerManager.Instance.UseCharacter.Contains (int.Parse (character))) {
+			PlayerManager.Instance.UseCharacter.Add (int.Parse (character));
 		}
 	}
 	

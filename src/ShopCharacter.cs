@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ShopCharacter : MonoBehaviour
 {
-	private float Temp;
+	private float DownX;
 	
 	private void OnEnable ()
 	{
@@ -16,18 +16,18 @@ public class ShopCharacter : MonoBehaviour
 	private void Update ()
 	{
 		if (Input.GetMouseButtonDown (0)) {
-			Temp = Input.mousePosition.x;
+			DownX = Input.mousePosition.x;
 		}
 		
 		if (Input.GetMouseButtonUp (0)) {
-			var UPTemp = Input.mousePosition.x;
+			var UpX = Input.mousePosition.x;
 			// A swipe longer than 100 pixels moves the row 300 units. Right swipes stop at
 			// character "0" and left swipes at "15".
-			if ((UPTemp - Temp) > 100) {
+			if ((UpX - DownX) > 100) {
 				if (PlayerManager.Instance.ShopSettingCharacter != "0") {
 					gameObject.transform.localPosition += new Vector3 (300, 0, 0);
 				}
-			} else if ((UPTemp - Temp) < -100) {
+			} else if ((UpX - DownX) < -100) {
 				if (PlayerManager.Instance.ShopSettingCharacter != "15") {
 					gameObject.transform.localPosition -= new Vector3 (300, 0, 0);
 				}

@@ -4,12 +4,12 @@ using System.Collections;
 public class TestBGFillAmount : MonoBehaviour
 {
 	private UISprite m_spr;
-	private float Temp;
+	private float Fill;
 	
 	private void Start ()
 	{
 		m_spr = GetComponent<UISprite> ();
-		StartCoroutine ("Test");
+		StartCoroutine ("FillIn");
 	}
 	
 	private void Update ()
@@ -19,12 +19,12 @@ public class TestBGFillAmount : MonoBehaviour
 	/// <summary>
 	/// Runs once from Start, filling in steps of 0.4, 0.8 and then about 1.2.
 	/// </summary>
-	private IEnumerator Test ()
+	private IEnumerator FillIn ()
 	{
-		while (Temp < 1.0) {
-			Temp += 0.4f;
+		while (Fill < 1.0) {
+			Fill += 0.4f;
 			yield return new WaitForSeconds (0.05f);
-			m_spr.fillAmount = Temp;
+			m_spr.fillAmount = Fill;
 		}
 	}
 }
