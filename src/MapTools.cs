@@ -518,9 +518,9 @@ public class MapTools : MonoBehaviour
 			SetSizeIndex++;
 			a = b;
 
-			// Stops once every claimed cell past the four start cells has been tagged. Trap_SnC
+			// Stops once every claimed cell past the start cells has been tagged. Trap_SnC
 			// must hold exactly the entries this loop walks through.
-			if (a >= RndNumsetTrap.Count - 4)
+			if (a >= RndNumsetTrap.Count - StartPoint.Count)
 				break;
 			b += Trap_SnC [SetSizeIndex].size * Trap_SnC [SetSizeIndex].size * Trap_SnC [SetSizeIndex].count;
 		}
