@@ -6,7 +6,7 @@ using Xunit;
 public class JobTests : GameTest
 {
 	[Fact]
-	public void J01_LogoFadesInThenOpensThePlayScene ()
+	public void LogoFadesInThenOpensThePlayScene ()
 	{
 		Run ("seconds 0.5");
 		float alpha = Find ("Logo").GetComponent<UIPanel> ().alpha;
@@ -17,7 +17,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J02_OpeningRollsIntoTheBallThenTheMenuFadesIn ()
+	public void OpeningRollsIntoTheBallThenTheMenuFadesIn ()
 	{
 		Run ("seconds 1.8");
 		Assert.True (Find ("Ball").GetComponent<Animator> ().enabled);
@@ -28,7 +28,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J03_FirstStartShowsTheTutorialThenLevelOne ()
+	public void FirstStartShowsTheTutorialThenLevelOne ()
 	{
 		Run ("seconds 4.5", "click StartButton", "frames 2");
 		Assert.NotNull (Find ("Toturial"));
@@ -45,7 +45,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J04_HardModeDrawsTheWallsBlack ()
+	public void HardModeDrawsTheWallsBlack ()
 	{
 		Run ("seconds 4.5", "click ModeToolButton", "click ModeSelect");
 		Assert.True (State.HardMode);
@@ -56,7 +56,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J05_ModeAndMenuToolsOpenAndClose ()
+	public void ModeAndMenuToolsOpenAndClose ()
 	{
 		Run ("seconds 4.5", "click ModeToolButton");
 		Assert.NotNull (Find ("ModeTool"));
@@ -71,7 +71,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J06_SwitchesAreSavedRestoredAndObeyed ()
+	public void SwitchesAreSavedRestoredAndObeyed ()
 	{
 		Run ("seconds 4.5", "click MenuToolButton", "click SoundButton", "click VibrationButton");
 		Assert.True (SoundManager.Instance.Mute);
@@ -90,7 +90,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J07_CreditsToggle ()
+	public void CreditsToggle ()
 	{
 		Run ("seconds 4.5", "click MenuToolButton", "click CreditsButton");
 		Assert.NotNull (Find ("Credits"));
@@ -99,7 +99,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J08_LinksFillInAndOpenTheirAddresses ()
+	public void LinksFillInAndOpenTheirAddresses ()
 	{
 		Run ("seconds 4.5", "click MenuToolButton", "frames 15");
 		Assert.Equal (1f, Find ("FaceBook").GetComponent<UISprite> ().fillAmount);
@@ -112,7 +112,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J09_PauseStopsTimeAndResumes ()
+	public void PauseStopsTimeAndResumes ()
 	{
 		StartLevel ();
 		ClearBoard ();
@@ -126,7 +126,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_LevelOneBoardIsBuilt ()
+	public void LevelOneBoardIsBuilt ()
 	{
 		StartLevel ();
 		string[] map = Map ();
@@ -140,7 +140,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_TiltMovesWallsStopRotationTurns ()
+	public void TiltMovesWallsStopRotationTurns ()
 	{
 		StartLevel ();
 		ClearBoard ();
@@ -154,7 +154,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_TakingTheCoinScoresAndMovesIt ()
+	public void TakingTheCoinScoresAndMovesIt ()
 	{
 		StartLevel ();
 		GameObject coin = Find ("Coin(Clone)");
@@ -176,7 +176,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_FourCoinsLevelUp ()
+	public void FourCoinsLevelUp ()
 	{
 		StartLevel ();
 		Run ("seconds 1.2");
@@ -205,7 +205,7 @@ public class JobTests : GameTest
 	[InlineData ("LazerTrap", 3.5f)]
 	[InlineData ("RiseTrap", 1)]
 	[InlineData ("Rise2Trap", 2)]
-	public void J14_TrapsKill (string trap, float seconds)
+	public void TrapsKill (string trap, float seconds)
 	{
 		StartLevel ();
 		ClearBoard ();
@@ -215,7 +215,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_SpinTrapAndRollingStoneKill ()
+	public void SpinTrapAndRollingStoneKill ()
 	{
 		StartLevel ();
 		ClearBoard ();
@@ -232,7 +232,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_HindranceTraps ()
+	public void HindranceTraps ()
 	{
 		StartLevel ();
 		ClearBoard ();
@@ -270,7 +270,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_TrapSoundsOnlyInTheLight ()
+	public void TrapSoundsOnlyInTheLight ()
 	{
 		StartLevel ();
 		ClearBoard ();
@@ -304,7 +304,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_DeathLeadsToTheRestartScreenAndRetry ()
+	public void DeathLeadsToTheRestartScreenAndRetry ()
 	{
 		StartLevel ();
 		State.Score = 7;
@@ -329,7 +329,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J17_FreeCoinsThenACooldownThatSurvivesARestart ()
+	public void FreeCoinsThenACooldownThatSurvivesARestart ()
 	{
 		Run ("seconds 4.5", "click FreeCoin", "frames 2");
 		Assert.InRange (State.CoinCount, 10, 29);
@@ -349,7 +349,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J18_CoinAndScoreLabels ()
+	public void CoinAndScoreLabels ()
 	{
 		State.CoinCount = 42;
 		Run ("seconds 4.5");
@@ -362,7 +362,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J19_ShopBuyPickAndWear ()
+	public void ShopBuyPickAndWear ()
 	{
 		Run ("seconds 4.5", "click ShopButton", "frames 2", "swipe -200", "frames 2");
 		Assert.Equal ("No.2", Label ("ShopNumber"));
@@ -380,7 +380,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J20_DrawForAHundredCoins ()
+	public void DrawForAHundredCoins ()
 	{
 		State.CoinCount = 250;
 		Run ("seconds 4.5", "click PickSceneButton", "frames 2");
@@ -411,7 +411,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J21_CameraAndLightFollowThePlayer ()
+	public void CameraAndLightFollowThePlayer ()
 	{
 		StartLevel ();
 		ClearBoard ();
