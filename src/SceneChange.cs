@@ -50,7 +50,7 @@ public class SceneChange : MonoBehaviour
 	{
 		// A "Toturial" pref of 0 shows the tutorial. GetInt also returns 0 when the key was never
 		// saved.
-		if (!(PlayerPrefs.GetInt ("Toturial") == 0)) {
+		if (PlayerPrefs.GetInt ("Toturial") != 0) {
 			Toturial.active = false;
 			StateInfo.active = true;
 			StateInfo.SendMessage ("ResetStart");
